@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DontDestroyed : MonoBehaviour
+{
+    void Awake()
+    {
+        DontDestroyOnLoad(this);
+    }
+}

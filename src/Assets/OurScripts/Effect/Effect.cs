@@ -1,0 +1,9 @@
+public abstract class Effect
+{
+    public abstract void Execute();
+
+    protected Effect(string[] variables)
+    {
+
+    }
+}

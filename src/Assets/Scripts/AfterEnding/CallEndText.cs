@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CallEndText : MonoBehaviour
+{
+    [SerializeField] GameObject EndText;
+
+    public void Call()
+    {
+        EndText.SetActive(true);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class NameReceiveObject : MonoBehaviour
+{
+    public abstract void SetName(string text);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+public class ShouldDestroy : MonoBehaviour
+{
+    public void CallDestroy()
+    {
+        Destroy(this.gameObject);
+    }
+}
