@@ -74,7 +74,7 @@ public class AdventurePartTextSystem : MonoBehaviour
 
     public void Skip()
     {
-        List<Queue<Command>> all = textReader.ReadAllCommands();
+        Queue<Queue<Command>> all = textReader.ReadAllCommands();
         foreach (Queue<Command> block in all)
         {
             foreach (Command command in block)

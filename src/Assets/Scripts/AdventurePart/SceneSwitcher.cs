@@ -52,7 +52,7 @@ public class SceneSwitcher : MonoBehaviour
 
     }
 
-    public (string, int, int)[] GetSelectionInfos()
+    public (string selectionString, int selectionNextSceneNumber, int buttonType)[] GetSelectionInfos()
     {
         return selectionTable[currentSceneNumber].ToArray();
     }
