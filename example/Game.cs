@@ -11,6 +11,7 @@ public class Game
 {
     public string Start(string scene)
     {
+        Host.Quit();
         Scenes.Register();
         UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
         Host.Step();

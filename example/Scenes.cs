@@ -313,9 +313,9 @@ public static class Scenes
         {
             var go = Obj("TreasureText");
             go.AddComponent<Text>();
+            go.AddComponent<ShowIconOnMouseOver>().icon = new Sprite("iconTreasure");
             var button = go.AddComponent<TreasureTextButton>();
             go.AddComponent<Button>().onClick.AddListener(button.OnClick);
-            go.AddComponent<ShowIconOnMouseOver>().icon = new Sprite("iconTreasure");
             return go;
         });
         initializer.treasureListUI = listUI;

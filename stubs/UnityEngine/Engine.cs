@@ -38,16 +38,23 @@ namespace UnityEngine
         {
             var m = FindMethod(c.GetType(), name);
             if (m == null) return false;
+            Guard(() => m.Invoke(c, args.Length == 0 ? null : args));
+            return true;
+        }
+
+        // As in Unity, an exception in a script is logged and the frame goes on.
+        internal static void Guard(System.Action call)
+        {
             try
             {
-                m.Invoke(c, args.Length == 0 ? null : args);
+                call();
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Host.exceptions.Add(e.InnerException);
-                Debug.LogException(e.InnerException);
+                var inner = e is TargetInvocationException t ? t.InnerException : e;
+                Host.exceptions.Add(inner);
+                Debug.LogException(inner);
             }
-            return true;
         }
 
         // Calls Awake / OnEnable / OnDisable where an object's place in the active hierarchy changed.
@@ -300,6 +307,19 @@ namespace UnityEngine
         public static readonly List<Exception> exceptions = new List<Exception>();
         internal static GameObject hovered;
 
+        // Ends the running game, as quitting the application would: every object goes, kept ones too.
+        public static void Quit()
+        {
+            foreach (var root in Engine.objects.Where(o => o.transform.parent == null).ToArray())
+                Engine.DestroyNow(root);
+            Engine.coroutines.Clear();
+            Engine.destroys.Clear();
+            Engine.pendingStart.Clear();
+            Engine.pendingScene = null;
+            Input.EndFrame();
+            hovered = null;
+        }
+
         public static void RegisterScene(string sceneName, System.Action recipe) => Engine.scenes[sceneName] = recipe;
         public static void Step() => Engine.Step();
 
@@ -317,11 +337,11 @@ namespace UnityEngine
         {
             if (hovered != null)
                 foreach (var handler in hovered.components.OfType<IPointerExitHandler>().ToArray())
-                    handler.OnPointerExit(new PointerEventData(EventSystem.current));
+                    Engine.Guard(() => handler.OnPointerExit(new PointerEventData(EventSystem.current)));
             hovered = target;
             if (target != null)
                 foreach (var handler in target.components.OfType<IPointerEnterHandler>().ToArray())
-                    handler.OnPointerEnter(new PointerEventData(EventSystem.current));
+                    Engine.Guard(() => handler.OnPointerEnter(new PointerEventData(EventSystem.current)));
         }
 
         // Every object of the scene, parents before their children.

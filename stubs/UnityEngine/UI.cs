@@ -20,7 +20,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (var call in listeners.ToArray()) call();
+            foreach (var call in listeners.ToArray()) Engine.Guard(() => call());
         }
     }
 }
