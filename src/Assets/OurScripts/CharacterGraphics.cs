@@ -42,6 +42,7 @@ public class CharacterGraphics : MonoBehaviour
     public void ChangeFace(int number)
     {
         faceRenderer.sprite = FaceSprites[number];
+        currentFaceNumber = number;
     }
 
     public void ChangePosition(Vector2 position)
