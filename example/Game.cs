@@ -94,6 +94,7 @@ public class Game
             }
             if (shows.Count == 0) continue;
             var t = go.transform;
+            if (t.position.ToString() != Vector3.zero.ToString()) shows.Add("at " + t.position);
             if (t.rotation.eulerAngles.ToString() != Vector3.zero.ToString()) shows.Add("rotation " + t.rotation.eulerAngles);
             if (t.localScale.ToString() != Vector3.one.ToString()) shows.Add("scale " + t.localScale);
             screen.AppendLine(go.name + ": " + string.Join(" ", shows));

@@ -48,8 +48,8 @@ public class AdventureTests
     {
         var play = Play.Adventure().Run("S(h203); E(r); B(海, 1); B(消去); SP(1); MS(DogDays); SE(決定); @(n, abcdefghij);").Frames(6);
 
-        Assert.Equal("Character_h: sprite hBody2", play.Line("Character_h"));
-        Assert.Equal("Face_h: sprite hFace3", play.Line("Face_h"));
+        Assert.StartsWith("Character_h: sprite hBody2", play.Line("Character_h"));
+        Assert.StartsWith("Face_h: sprite hFace3", play.Line("Face_h"));
         Assert.Null(play.Line("Character_r"));
         Assert.Null(play.Line("Background"));
         Assert.Equal("BackgroundFore: sprite bg22", play.Line("BackgroundFore"));
@@ -184,6 +184,6 @@ public class AdventureTests
         Assert.Null(play.Line("TextWindow"));
         Assert.Contains("audio BGM: DogDays", play.Screen);
         Assert.Equal("Background: sprite bg6", play.Line("Background"));
-        Assert.Equal("Face_a: sprite aFace10", play.Line("Face_a"));
+        Assert.StartsWith("Face_a: sprite aFace10", play.Line("Face_a"));
     }
 }

@@ -148,7 +148,7 @@ public class ConviniTests
         for (int i = 0; i < 10 && play.Line("TreasureText")?.Contains("やっこ") != true; i++) Work(play, "WorkYellow");
 
         play.Do("hover ◇やっこ");
-        Assert.Equal("CursorTracker: image iconSpecific", play.Line("CursorTracker"));
+        Assert.StartsWith("CursorTracker: image iconSpecific", play.Line("CursorTracker"));
         Assert.Equal("DescriptionText: \"回復量基礎値が5増加\"", play.Line("DescriptionText"));
         play.Do("leave");
         Assert.Null(play.Line("CursorTracker"));
@@ -275,8 +275,8 @@ public class ConviniTests
         play.Do("wait 2");
         Assert.Equal("豁ｻ繧薙〒", play.Text("EnergyLabel"));
         Assert.StartsWith("蟇偵＞", play.Text("TurnCount"));
-        Assert.Equal("Face_r: sprite rFace28", play.Line("Face_r"));
-        Assert.Equal("Face_a: sprite aFace15", play.Line("Face_a"));
+        Assert.StartsWith("Face_r: sprite rFace28", play.Line("Face_r"));
+        Assert.StartsWith("Face_a: sprite aFace15", play.Line("Face_a"));
         Assert.StartsWith("……思い出しちゃったんですね", play.Text("ConviniTextWindow"));
         Assert.False(Unlocked(play));
         Assert.DoesNotContain("[button]", play.Line("AriButton"));

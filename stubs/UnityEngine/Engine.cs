@@ -317,6 +317,7 @@ namespace UnityEngine
             Engine.pendingStart.Clear();
             Engine.pendingScene = null;
             Input.EndFrame();
+            Input.position = Vector3.zero;
             hovered = null;
         }
 
