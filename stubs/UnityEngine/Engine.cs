@@ -206,7 +206,6 @@ namespace UnityEngine
         internal static void Step()
         {
             now += Time.deltaTime;
-            Time.frameCount++;
 
             foreach (var mb in pendingStart.ToArray())
             {
@@ -368,8 +367,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 60f;
-        public static float time => (float)Engine.now;
-        public static int frameCount { get; internal set; }
     }
 
     public enum KeyCode
@@ -405,7 +402,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
     }

@@ -30,12 +30,7 @@ namespace UnityEngine
         public Texture GetTexture(string property) => properties.TryGetValue(property, out var v) ? (Texture)v : null;
     }
 
-    public class Renderer : Component
-    {
-        public bool enabled = true;
-    }
-
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
         public Sprite sprite;
         public Color color = Color.white;
