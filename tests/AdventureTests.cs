@@ -32,13 +32,11 @@ public class AdventureTests
         play.Frames(1);
         Assert.Equal("先輩、おはようございます！ ", play.Text("TextWindow"));
 
-        var cursor = new HashSet<string>();
-        for (int i = 0; i < 30; i++) cursor.Add(play.Frames(1).Text("TextWindowCursor"));
-        Assert.Equal(new[] { "", "▼" }, cursor.OrderBy(s => s));
+        Assert.Equal(new[] { "", "▼" }, play.Sample(30, () => play.Text("TextWindowCursor")).Distinct().OrderBy(s => s));
 
         play.Do("next");
         Assert.Null(play.Line("NameBox"));
-        for (int i = 0; i < 30; i++) Assert.Equal("", play.Frames(1).Text("TextWindowCursor"));
+        Assert.All(play.Sample(30, () => play.Text("TextWindowCursor")), s => Assert.Equal("", s));
         var logs = Play.Field<Queue<string>>(Play.Object<BackLog>("BackLog"), "logs");
         Assert.Equal(new[] { "二階堂 冷「……ここはどこだろう。」", "ヒメコ＝アリ「先輩、おはようございます！」", "誰の話を聞こうか。" }, logs);
     }

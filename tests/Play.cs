@@ -32,6 +32,10 @@ public class Play
         return this;
     }
 
+    // Reads a value after each of the next frames.
+    public System.Collections.Generic.List<T> Sample<T>(int frames, System.Func<T> read) =>
+        Enumerable.Range(0, frames).Select(_ => { Host.Step(); return read(); }).ToList();
+
     // Clicks a button without letting time pass.
     public Play Click(string name)
     {

@@ -51,8 +51,7 @@ public class TitleEffectsRoomTests
         Assert.Equal(10, Host.Objects().Count(o => parents.ContainsKey(o.name)));
 
         var shadow = Named("人影").transform;
-        var scales = new List<float>();
-        for (int i = 0; i < 600; i++) scales.Add(play.Frames(1) == null ? 0 : shadow.localScale.x);
+        var scales = play.Sample(600, () => shadow.localScale.x);
         Assert.Contains(2f, scales);
         Assert.True(scales.Count(s => s == 1f) > 400);
 
@@ -76,13 +75,14 @@ public class TitleEffectsRoomTests
 
         Assert.EndsWith("post none", Main());
         effect.SetGlitch(true);
-        Assert.EndsWith("post Glitch", play.Frames(1) == null ? "" : Main());
+        play.Frames(1);
+        Assert.EndsWith("post Glitch", Main());
         effect.SetFilter(true, 0, 1, 1, 1.85f);
         effect.SetFilterAnimation(0, 0.1f);
-        Assert.EndsWith("post ColorFilter", play.Frames(1) == null ? "" : Main());
+        play.Frames(1);
+        Assert.EndsWith("post ColorFilter", Main());
         var filter = Play.Field<Material>(effect, "_filterMaterial");
-        var gammas = new List<float>();
-        for (int i = 0; i < 15; i++) gammas.Add(play.Frames(1) == null ? 0 : filter.GetFloat("_Gamma"));
+        var gammas = play.Sample(15, () => filter.GetFloat("_Gamma"));
         Assert.True(gammas.Max() > 2f && gammas.Last() < gammas.Max());
         Assert.Equal("Outlined", Play.Field<Material>(effect, "_mergeMaterial").GetTexture("_SubTex").name);
 
@@ -110,8 +110,7 @@ public class TitleEffectsRoomTests
         Assert.DoesNotContain("audio SE", play.Screen);
 
         play.Run("EV(BGM歪み);");
-        var levels = new List<float>();
-        for (int i = 0; i < 480; i++) levels.Add(play.Frames(1) == null ? 0 : bgm.GetComponent<AudioDistortionFilter>().distortionLevel);
+        var levels = play.Sample(480, () => bgm.GetComponent<AudioDistortionFilter>().distortionLevel);
         Assert.InRange(levels.Max(), 0.59f, 0.6f);
         Assert.True(levels.Last() < 0.6f);
         play.Run("EV(BGM歪みオフ);").Frames(2);
