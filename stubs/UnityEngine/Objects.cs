@@ -22,7 +22,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
 
         public static GameObject Instantiate(GameObject original) => Engine.Instantiate(original, null, null, Quaternion.identity);
         public static GameObject Instantiate(GameObject original, Transform parent) => Engine.Instantiate(original, parent, null, Quaternion.identity);
