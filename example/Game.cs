@@ -41,12 +41,15 @@ public class Game
                 break;
             case "drag":
                 var parts = arg.Split(' ');
+                if (parts.Length < 2 || !Number(parts[parts.Length - 2], out float x) || !Number(parts[parts.Length - 1], out float y))
+                    return "usage: drag NAME X Y";
                 var target = Find(string.Join(" ", parts.Take(parts.Length - 2)), go => true);
-                Host.MoveMouse(new Vector3(Number(parts[parts.Length - 2]), Number(parts[parts.Length - 1]), 0));
+                Host.MoveMouse(new Vector3(x, y, 0));
                 target?.SendMessage("OnDrag");
                 break;
             case "wait":
-                seconds = Number(arg);
+                if (!Number(arg, out seconds))
+                    return "usage: wait S";
                 break;
             case "look":
                 return Screen();
@@ -59,7 +62,7 @@ public class Game
         return Screen();
     }
 
-    static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+    static bool Number(string s, out float value) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
     // An active object by its name, or else by the text it shows.
     public static GameObject Find(string name, System.Func<GameObject, bool> fits)

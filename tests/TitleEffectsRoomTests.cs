@@ -137,6 +137,7 @@ public class TitleEffectsRoomTests
 
         play.Click("LeftButton").Do("wait 1.1");
         Assert.Equal(270f, camera.rotation.eulerAngles.y, 2);
+        Assert.Equal("usage: wait S", play.Do("wait soon").Screen);
 
         play.Do("drag MovableObject 600 300");
         var expected = camera.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(600, 300, 10));

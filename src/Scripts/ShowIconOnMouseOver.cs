@@ -28,4 +28,9 @@ public class ShowIconOnMouseOver : MonoBehaviour, IPointerEnterHandler, IPointer
     {
         cursorTracker.gameObject.SetActive(false);
     }
+
+    void OnDestroy()
+    {
+        if (cursorTracker != null) cursorTracker.gameObject.SetActive(false);
+    }
 }

@@ -41,7 +41,7 @@ public class TreasureSelector : MonoBehaviour
         float random = Random.value;
         RarityElement[] rarityElementList = RarityTable[workType];
         float threshold = 0f;
-        Treasure.Rarity chosenRarity = Treasure.Rarity.N;
+        Treasure.Rarity chosenRarity = rarityElementList[rarityElementList.Length - 1]._rarity;
         foreach (RarityElement rarityElement in rarityElementList)
         {
             threshold += rarityElement._rate;

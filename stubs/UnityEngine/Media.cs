@@ -15,6 +15,8 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public RenderTexture(string name) => this.name = name;
+        public static RenderTexture GetTemporary(int width, int height) => new RenderTexture("Temporary " + width + "x" + height);
+        public static void ReleaseTemporary(RenderTexture temporary) { }
     }
 
     public class Material : Object

@@ -37,6 +37,7 @@ public class CharacterGraphics : MonoBehaviour
     public void ChangeBody(int number)
     {
         bodyRenderer.sprite = BodySprites[number];
+        currentBodyNumber = number;
     }
 
     public void ChangeFace(int number)

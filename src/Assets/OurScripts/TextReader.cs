@@ -92,7 +92,7 @@ public class TextReader
     {
         for (int i = commandgroups.Count - 1; i >= 0; i--)
         {
-            if ((commandgroups[i]).GetType() == typeof(CommandEraseCursor)) commandgroups.RemoveAt(i);
+            commandgroups[i] = commandgroups[i].Replace("EC(1);", "");
         }
         commandgroups = commandgroups.Concat(TextToCommandGroups(text)).ToList();
     }

@@ -61,6 +61,11 @@ public class TreasureTextButton : MonoBehaviour, IPointerEnterHandler, IPointerE
         Destroy(descriptionClone);
     }
 
+    void OnDestroy()
+    {
+        Destroy(descriptionClone);
+    }
+
     public void SetLink(int sceneNumber)
     {
         sceneNumberToSwitch = sceneNumber;

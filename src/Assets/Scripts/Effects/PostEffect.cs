@@ -14,8 +14,9 @@ public class PostEffect : MonoBehaviour
     // レンダリング画像が描画された後に呼び出される。
     void OnRenderImage(RenderTexture source, RenderTexture dest)
     {
+        RenderTexture merged = RenderTexture.GetTemporary(Screen.width, Screen.height);
         _mergeMaterial.SetTexture("_SubTex", _outlinedRenderTexture);
-        Graphics.Blit(source, _mergeMaterial);
+        Graphics.Blit(source, merged, _mergeMaterial);
         if (DoColorFiltering)
         {
             _filterMaterial.SetFloat("_Hue", _hue);
@@ -24,7 +25,7 @@ public class PostEffect : MonoBehaviour
             _filterMaterial.SetFloat("_Gamma", _gamma);
             _filterMaterial.SetVector("_PixelSize", new Vector4(1.0f / Screen.width * 2, 1.0f / Screen.height * 2, 0, 0));
             _filterMaterial.SetFloat("_WaveStrength", wavestrength);
-            Graphics.Blit(source, dest, _filterMaterial);
+            Graphics.Blit(merged, dest, _filterMaterial);
             if (wavestrength < 1f)
             {
                 wavestrength += wavestrengthspeed;
@@ -32,12 +33,13 @@ public class PostEffect : MonoBehaviour
         }
         else if (DoGlitch)
         {
-            Graphics.Blit(source, dest, _glitchMaterial);
+            Graphics.Blit(merged, dest, _glitchMaterial);
         }
         else
         {
-            Graphics.Blit(source, dest);
+            Graphics.Blit(merged, dest);
         }
+        RenderTexture.ReleaseTemporary(merged);
     }
 
     void Start()

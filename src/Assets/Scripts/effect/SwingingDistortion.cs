@@ -28,7 +28,7 @@ public class SwingingDistortion : MonoBehaviour
             sign = -1;
             currentDistortion = maxDistortion;
         }
-        else if(sign < minDistortion && currentDistortion < 0 )
+        else if(sign < minDistortion && currentDistortion < minDistortion )
         {
             sign = 1;
             currentDistortion = minDistortion;
