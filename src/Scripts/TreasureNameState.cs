@@ -62,7 +62,7 @@ public class TreasureNameState : MonoBehaviour
         {
             modified = true;
         }
-        string addedMesssage = "<color=orange>" + Treasure.rarityToMark[treasure.rarity] + modifiedName + "\n（" + treasure.desc + ")</color>";
+        string addedMessage = "<color=orange>" + Treasure.rarityToMark[treasure.rarity] + modifiedName + "\n（" + treasure.desc + ")</color>";
         string comment = "";
 
         switch (treasure.rarity)
@@ -71,22 +71,22 @@ public class TreasureNameState : MonoBehaviour
                 if(modified)
                 {
                     comment =
-                        "$ S(a104); S(r101); @(n, " + addedMesssage + "\nを思い出した……？);";
+                        "$ S(a104); S(r101); @(n, " + addedMessage + "\nを思い出した……？);";
                 }
                 else
                 {
-                    comment = "$ S(a104); S(r100); @(n, " + addedMesssage + "\nを思い出した。);";
+                    comment = "$ S(a104); S(r100); @(n, " + addedMessage + "\nを思い出した。);";
                 }
                 break;
             case Treasure.Rarity.R:
                 if(modified)
                 {
                     comment = 
-                        "$ S(a104); S(r101); @(n, " + addedMesssage + "\nを思い出した……？);";
+                        "$ S(a104); S(r101); @(n, " + addedMessage + "\nを思い出した……？);";
                 }
                 else
                 {
-                    comment = "$ S(a104); S(r100); @(n, " + addedMesssage + "\nを思い出した。);";
+                    comment = "$ S(a104); S(r100); @(n, " + addedMessage + "\nを思い出した。);";
                 }
                 break;
             case Treasure.Rarity.SR:
@@ -94,13 +94,13 @@ public class TreasureNameState : MonoBehaviour
                 {
                     comment =
                         "$ S(a105); A(a, shake((0, 3), 0.15, 1)); @(a, やっ????\n" +
-                        addedMesssage + "\nを????????????); W(0.1); SE(アタック54);";
+                        addedMessage + "\nを????????????); W(0.1); SE(アタック54);";
                 }
                 else
                 {
                     comment =
                         "$ S(a105); A(a, shake((0, 3), 0.15, 1)); @(a, やったー！\n" +
-                        addedMesssage + "\nをゲットしましたよ！); W(0.1); SE(アタック54);";
+                        addedMessage + "\nをゲットしましたよ！); W(0.1); SE(アタック54);";
                 }
                 break;
             case Treasure.Rarity.SSR:
@@ -108,13 +108,13 @@ public class TreasureNameState : MonoBehaviour
                 {
                     comment =
                         "$ S(a106); A(a, shake((0, 3), 0.3, 2)); @(a, ほっ███████\n" + 
-                        addedMesssage + "\nを█████ですすすすすすすたね！); W(0.1); SE(アタック54);";
+                        addedMessage + "\nを█████ですすすすすすすたね！); W(0.1); SE(アタック54);";
                 }
                 else
                 {
                     comment =
                             "$ S(a106); A(a, shake((0, 3), 0.3, 2)); @(a, ほっほーい！\n"
-                            + addedMesssage + "\nをゲットです！　やりましたね！); W(0.1); SE(アタック54);";
+                            + addedMessage + "\nをゲットです！　やりましたね！); W(0.1); SE(アタック54);";
                 }
                 break;
         }

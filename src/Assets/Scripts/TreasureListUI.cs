@@ -21,7 +21,7 @@ public class TreasureListUI : MonoBehaviour
         { Treasure.Rarity.N  , 3 }
     };
 
-    string unKnownText;
+    string unknownText;
 
     readonly Dictionary<string, int> nameToSceneNumber = new Dictionary<string, int>
     {
@@ -53,7 +53,7 @@ public class TreasureListUI : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        unKnownText = (Resources.Load("Texts/RouteAri/TreasureNR/[C]RouteAriUnknown") as TextAsset).ToString();
+        unknownText = (Resources.Load("Texts/RouteAri/TreasureNR/[C]RouteAriUnknown") as TextAsset).ToString();
 
         foreach (var tr in transform)
         {
@@ -147,7 +147,7 @@ public class TreasureListUI : MonoBehaviour
                 }
                 else
                 {
-                    treasureTextObj.GetComponent<TreasureTextButton>().SetDialogText(unKnownText);
+                    treasureTextObj.GetComponent<TreasureTextButton>().SetDialogText(unknownText);
                 }
             }
             else if (treasure.rarity == Treasure.Rarity.N || treasure.rarity == Treasure.Rarity.R)
@@ -160,7 +160,7 @@ public class TreasureListUI : MonoBehaviour
                 }
                 else
                 {
-                    treasureTextObj.GetComponent<TreasureTextButton>().SetDialogText(unKnownText);
+                    treasureTextObj.GetComponent<TreasureTextButton>().SetDialogText(unknownText);
                 }
             }
         }

@@ -9,19 +9,19 @@ public static class Utilities
     public static string[] VariablesStringToVariables(string variablesString)
     {
         var varList = new List<string>();
-        int fuckCount = 0;
+        int parenthesisDepth = 0;
         int head = 0;
         for (int chi = 0; chi < variablesString.Length; chi++)
         {
             if (variablesString[chi] == '(')
             {
-                fuckCount += 1;
+                parenthesisDepth += 1;
             }
             else if (variablesString[chi] == ')')
             {
-                fuckCount -= 1;
+                parenthesisDepth -= 1;
             }
-            else if (fuckCount == 0 && variablesString[chi] == ',')
+            else if (parenthesisDepth == 0 && variablesString[chi] == ',')
             {
                 varList.Add(variablesString.Substring(head, chi - head));
                 head = chi + 1;

@@ -40,7 +40,7 @@ public class ConviniInitializer : MonoBehaviour
         CommandText.textWindowController = textWindowController;
         CommandText.backLog = FindObjectOfType<BackLog>();
         CommandTextSpeed.textWindowController = textWindowController;
-        CommandEraseCursor.cusrorWait = cursorWait;
+        CommandEraseCursor.cursorWait = cursorWait;
         CursorWait.waiter = waiter;
 
         conviniTextSystem.openingText = openingText;
@@ -113,7 +113,7 @@ public class ConviniInitializer : MonoBehaviour
     public void ReInitialize()
     {
         CommandText.textWindowController = textWindowController;
-        CommandEraseCursor.cusrorWait = cursorWait;
+        CommandEraseCursor.cursorWait = cursorWait;
         textWindowController.nameReceiveObject = nameReceiveObject;
         textWindowController.Reset();
         CursorWait.waiter = waiter;

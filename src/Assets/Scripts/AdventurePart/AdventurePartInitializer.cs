@@ -24,7 +24,7 @@ public class AdventurePartInitializer : MonoBehaviour
     {
         CommandText.textWindowController = textWindowController;
         CommandTextSpeed.textWindowController = textWindowController;
-        CommandEraseCursor.cusrorWait = cursorWait;
+        CommandEraseCursor.cursorWait = cursorWait;
         CommandSelect.sceneSwitcher = sceneSwitcher;
         CommandSelect.selectionButtonParent = selectionButtonParent;
         CommandSelect.selectionOthersParent = selectionOthersParent;
@@ -62,7 +62,7 @@ public class AdventurePartInitializer : MonoBehaviour
     {
         commonObjectsInitializer.ResetObjectStatesToAdvPartDefault();
         CommandText.textWindowController = textWindowController;
-        CommandEraseCursor.cusrorWait = cursorWait;
+        CommandEraseCursor.cursorWait = cursorWait;
         textWindowController.nameReceiveObject = nameReceiveObject;
         textWindowController.Reset();
         CursorWait.waiter = waiter;

@@ -30,9 +30,9 @@ public static class PartSwitcher
 
     public static bool MustDoAdvInitialize()
     {
-        bool firstInitilize = !startFromConvini && !initializeFinished;
+        bool firstInitialize = !startFromConvini && !initializeFinished;
         initializeFinished = true;
-        return firstInitilize;
+        return firstInitialize;
     }
 
     private static void SetOffAllParts()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CommandEraseCursor : Command
 {
-    public static CursorWait cusrorWait;
+    public static CursorWait cursorWait;
     private int erase;
 
     public CommandEraseCursor(string[] variables) : base(variables)
@@ -25,11 +25,11 @@ public class CommandEraseCursor : Command
     {
         if(erase == 1)
         {
-            cusrorWait.MarkTextEnd(true);
+            cursorWait.MarkTextEnd(true);
         }
         else
         {
-            cusrorWait.MarkTextEnd(false);
+            cursorWait.MarkTextEnd(false);
         }
     }
 }
