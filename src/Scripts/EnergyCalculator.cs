@@ -13,11 +13,10 @@ public class EnergyCalculator : MonoBehaviour
         currentEnergyIncrement = 0;
     }
 
-    public (int, int) UpdateForNewTreasure(Treasure treasure, List<Treasure> treasureListUnsorted)
+    public (int, int) UpdateForNewTreasure(Treasure treasure, List<Treasure> treasureList)
     {
         treasure.DoExtraThings();
         treasure.CalculateSum(currentEnergyIncrement, ref currentEnergy);
-        List<Treasure> treasureList = treasureListUnsorted;
         treasureList.Sort((a, b) => a.orderToCalculate - b.orderToCalculate);
         CalculateIncrement(treasureList);
         return (currentEnergy, currentEnergyIncrement);
@@ -41,9 +40,8 @@ public class EnergyCalculator : MonoBehaviour
         return currentEnergy;
     }
 
-    public int ReCalculateIncr(List<Treasure> treasureListUnsorted)
+    public int ReCalculateIncr(List<Treasure> treasureList)
     {
-        List<Treasure> treasureList = treasureListUnsorted;
         treasureList.Sort((a, b) => a.orderToCalculate - b.orderToCalculate);
         CalculateIncrement(treasureList);
         return currentEnergyIncrement;

@@ -53,12 +53,11 @@ public class TreasureSelector : MonoBehaviour
         }
         List<Treasure> treasureList = treasureTable.GetTableElement(chosenRarity, categoryColor);
 
-        random = Random.Range(0f, (float)treasureList.Count);
+        random = Random.Range(0f, treasureList.Count);
         if (random >= treasureList.Count)
         {
             random -= 0.00001f;
         }
-        int randomInt = (int)random;
-        return treasureList[randomInt];
+        return treasureList[(int)random];
     }
 }

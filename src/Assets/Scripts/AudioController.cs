@@ -73,7 +73,7 @@ public static class AudioController
         {
             currentBGM = bgmIdx;
             currentBGMName = bgmName;
-            BGMvolume = initialVolume; ;
+            BGMvolume = initialVolume;
             BGMsource.Play(BGMclips[bgmIdx], initialVolume);
         }
     }
@@ -105,13 +105,11 @@ public static class AudioController
             return;
         }
         var (seIdx, volume) = seIdxTable[seName];
-        bool flag = false;
         for (int i = 0; i < SEsources.Length; i++)
         {
             if (!SEsources[i].isPlaying)
             {
                 SEsources[i].Play(SEclips[seIdx], volume);
-                flag = true;
                 break;
             }
         }

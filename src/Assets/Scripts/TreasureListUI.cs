@@ -55,9 +55,9 @@ public class TreasureListUI : MonoBehaviour
     {
         unknownText = (Resources.Load("Texts/RouteAri/TreasureNR/[C]RouteAriUnknown") as TextAsset).ToString();
 
-        foreach (var tr in transform)
+        foreach (Transform tr in transform)
         {
-            rowTransList.Add(tr as Transform);
+            rowTransList.Add(tr);
         }
 
         UpdateUI();
@@ -67,9 +67,9 @@ public class TreasureListUI : MonoBehaviour
     {
         foreach(var tr in rowTransList)
         {
-            foreach(var c in tr)
+            foreach(Transform c in tr)
             {
-                Destroy((c as Transform).gameObject);
+                Destroy(c.gameObject);
             }
         }
 

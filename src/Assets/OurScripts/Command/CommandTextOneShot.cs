@@ -60,7 +60,6 @@ public class CommandTextOneShot : Command
             return;
         }
 		GameObject dialog = Object.Instantiate(dialogBoxPrefab,new Vector3(posX*2,posY*2,0),Quaternion.Euler(0,0,0),dialogBoxParent);
-		var controller = dialog.GetComponentInChildren<TextWindowController>();
         OneShotEffectDialogController oneShotController = dialog.GetComponent<OneShotEffectDialogController>();
 		oneShotController.dialogText = textToChange;
         oneShotController.liveTime = destroyTime;
