@@ -23,12 +23,12 @@ public class SwingingDistortion : MonoBehaviour
     {
         currentDistortion += sign * distortionChangeSpeed * Time.deltaTime;
 
-        if(sign > minDistortion && currentDistortion > maxDistortion )
+        if(sign > 0 && currentDistortion > maxDistortion )
         {
             sign = -1;
             currentDistortion = maxDistortion;
         }
-        else if(sign < minDistortion && currentDistortion < minDistortion )
+        else if(sign < 0 && currentDistortion < minDistortion )
         {
             sign = 1;
             currentDistortion = minDistortion;
