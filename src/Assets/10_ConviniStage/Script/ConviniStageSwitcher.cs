@@ -60,8 +60,8 @@ public static class ConviniStageSwitcher
                 treasureListUI.UpdateUI();
                 break;
             case 1:
-                int moveTime = conviniTurnSwitcher.AddTime(20);
-                timeUI.ChangeRemainTime(moveTime);
+                int timeRemain = conviniTurnSwitcher.AddTime(20);
+                timeUI.ChangeRemainTime(timeRemain);
                 countUI.SetLabel("回回回回回回回");                
                 break;
             case 2:
